@@ -1,0 +1,7 @@
+// A plain stand-in for Unity.
+namespace UnityEngine.UI;
+
+public class Text
+{
+    public string text;
+}
