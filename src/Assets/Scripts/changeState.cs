@@ -5,7 +5,7 @@ public class changeState : MonoBehaviour
     public static changeState Instance;
     private void Awake()
     {
-        if (this != null)
+        if (Instance == null)
         {
             DontDestroyOnLoad(this);
         }
