@@ -90,7 +90,7 @@ public class playerController : MonoBehaviour
         else if (!drv)
         {
             play = false;
-            rb2d.velocity = new Vector2(0, 0);
+            rb2d.velocity = Vector2.zero;
         }
     }
 
