@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The start: builds the scene and plays it from typed commands.
+// Builds the scene and plays it from typed commands.
 public static class Game
 {
     public static GameObject menu;

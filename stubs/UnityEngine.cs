@@ -158,7 +158,7 @@ public static class Time
     internal static double now;
 }
 
-// The start hands in its scene builder and runs frames.
+// The game hands in its scene builder and runs frames.
 public static class Engine
 {
     public static Action<string> build;

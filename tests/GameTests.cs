@@ -2,12 +2,12 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Jobs
+public class GameTests
 {
     readonly System.IO.StringWriter sounds = new();
     static playerController car => playerController.Instance;
 
-    public Jobs()
+    public GameTests()
     {
         Engine.build = Game.Build;
         Engine.scene = "";
