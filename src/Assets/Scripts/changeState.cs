@@ -8,9 +8,6 @@ public class changeState : MonoBehaviour
         if (Instance == null)
         {
             DontDestroyOnLoad(this);
-        }
-        if (Instance == null)
-        {
             Instance = this;
         }
     }
